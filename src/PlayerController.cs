@@ -46,6 +46,7 @@ public class PlayerController : MonoBehaviour
             Destroy(other.gameObject);
             haspowerup = true;
             powerindicator.SetActive(true);
+            StopAllCoroutines();
             StartCoroutine(powerdown());
         }
     }

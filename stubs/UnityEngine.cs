@@ -65,7 +65,6 @@ public class Object
 
     public static T[] FindObjectsOfType<T>() => scene.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().ToArray();
 
-    // Start, Update, due coroutines, movement, then the contacts just begun.
     public static void PlayFrame(float deltaTime)
     {
         Time.deltaTime = deltaTime;
@@ -137,6 +136,8 @@ public class MonoBehaviour : Component
         if (routine.MoveNext())
             routines.Add(routine);
     }
+
+    public void StopAllCoroutines() => routines.Clear();
 }
 
 public class Rigidbody : Component

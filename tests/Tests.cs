@@ -49,13 +49,14 @@ public class Tests
     [Fact]
     public void Powerup()
     {
+        Object.Instantiate(GameObject.Find("Powerup"), side, 0);
+        Scene.Run(0, 0, 50);
         GameObject.Find("Powerup").transform.position = side;
-        Scene.Run(0, 0, 2);
+        Scene.Run(0, 0, 240);
         Assert.Null(GameObject.Find("Powerup"));
         Assert.Equal("(50.00, -0.50, 0.00)", player.powerindicator.transform.position.ToString());
-        Scene.Run(0, 0, 240);
         Assert.True(player.haspowerup && player.powerindicator.activeSelf);
-        Scene.Run(0, 0, 10);
+        Scene.Run(0, 0, 20);
         Assert.False(player.haspowerup || player.powerindicator.activeSelf);
     }
 
