@@ -53,7 +53,6 @@ public class SpawnManager : MonoBehaviour
         float spawnposx = Random.Range(-spawnrange, spawnrange);
         float spawnposz = Random.Range(-spawnrange, spawnrange);
         // Random square of side 2 × spawnrange at height zero; shared by enemies and pickups.
-        Vector3 randomPos = new Vector3(spawnposx, 0, spawnposz);
-        return randomPos;
+        return new Vector3(spawnposx, 0, spawnposz);
     }
 }
